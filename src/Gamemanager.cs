@@ -260,5 +260,6 @@ public class Gamemanager : MonoBehaviour
         Time.timeScale = 1;
         Application.LoadLevel("MainMenu");
         nextl = true;
+        menu = false;
     }
 }

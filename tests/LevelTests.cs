@@ -72,6 +72,8 @@ public class LevelTests : GameTest
     public void NextLevelReturnsToLevelSelectionWithTheNextLevelUsable()
     {
         ToLevel("Prado1", 1);
+        Do("Pause", "Home", "wait 1");
+        ToLevel("Prado1", 1);
         Do("enter Finish", "wait 5", "nextlevel", "wait 0.2");
         Assert.Equal(new[] { "Panels[1]", "Panels[5]", "Panels[6]", "Panels[7]" }, Shown("Panels"));
         Assert.Equal(new[] { "1", "2" }, UsableLevels());
