@@ -56,6 +56,7 @@ public class LevelTests : GameTest
         Do("wait 0.4");
         Assert.Equal(new[] { "GamePAnel[0]", "GamePAnel[4]", "GamePAnel[5]" }, Shown("GamePAnel"));
         Assert.Equal(10000, PlayerPrefs.GetInt("GameScore"));
+        Assert.Equal(0.0001f, Time.timeScale);
     }
 
     [Fact]
@@ -66,6 +67,7 @@ public class LevelTests : GameTest
         Assert.False(On("GamePAnel[1]"));
         Do("wait 0.4");
         Assert.Equal(new[] { "GamePAnel[1]", "GamePAnel[5]" }, Shown("GamePAnel"));
+        Assert.Equal(0.0001f, Time.timeScale);
     }
 
     [Fact]

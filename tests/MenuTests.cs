@@ -39,7 +39,7 @@ public class MenuTests : GameTest
         Assert.False(On("VehicleSlectBtn[3]"));
         Assert.True(Usable("VehicleSlectBtn[1]"));
         Do("Vehicleselection SwipeRight", "UnlockBtn vehcile3");
-        Assert.Equal(500, PlayerPrefs.GetInt("GameScore"));
+        Assert.Equal("500", ScoreText);
         Assert.False(On("VehicleSlectBtn[4]"));
         Assert.True(Usable("VehicleSlectBtn[2]"));
 
@@ -68,14 +68,17 @@ public class MenuTests : GameTest
         Assert.Equal(9999, PlayerPrefs.GetInt("GameScore"));
     }
 
-    [Fact]
-    public void ChoosingAVehicleOpensLevelSelectionWithLevelOne()
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    [InlineData(3)]
+    public void ChoosingAVehicleOpensLevelSelectionWithLevelOne(int prado)
     {
-        Do("Buttons Play", "Vehicleselection SwipeRight", "PradoSelection Prado2");
+        Do("Buttons Play", "PradoSelection Prado" + prado);
         Assert.Equal(new[] { "Panels[1]", "Panels[5]", "Panels[6]", "Panels[7]" }, Shown("Panels"));
         Assert.Empty(Shown("vehicles["));
         Assert.Equal(new[] { "1" }, UsableLevels());
-        Assert.Equal(2, GUIManager.PradoSelected);
+        Assert.Equal(prado, GUIManager.PradoSelected);
     }
 
     [Fact]
@@ -118,12 +121,14 @@ public class MenuTests : GameTest
     [Fact]
     public void SoundButtonsTurnAudioOffAndOnAndTheChoiceHoldsInTheLevel()
     {
+        Assert.Equal(new[] { "SoundBtn[0]" }, Shown("SoundBtn"));
         Do("sound Soundon");
         Assert.True(AudioListener.pause);
         Assert.Equal(new[] { "SoundBtn[1]" }, Shown("SoundBtn"));
         Do("sound Soundoff");
         Assert.False(AudioListener.pause);
         Assert.Equal(new[] { "SoundBtn[0]" }, Shown("SoundBtn"));
+        Assert.Equal(3, PlayerPrefs.GetInt("sound"));
         Do("sound Soundon");
         AudioListener.pause = false;
         ToLevel("Prado1", 1);
