@@ -128,6 +128,7 @@ public class GUIManager : MonoBehaviour
                 if(PlayerPrefs.GetInt("Unlocked2", 0)>= 2)
                 {
                     GameObject.FindGameObjectWithTag("Vehicle2").GetComponent<Button>().interactable = true;
+                    VehicleSlectBtn[4].SetActive(false);
                 }
                 if (PlayerPrefs.GetInt("Unlocked2", 0) < 2)
                 {
@@ -149,6 +150,7 @@ public class GUIManager : MonoBehaviour
                 if (PlayerPrefs.GetInt("Unlocked3", 0)>= 2)
                 {
                     GameObject.FindGameObjectWithTag("Vehicle3").GetComponent<Button>().interactable = true;
+                    VehicleSlectBtn[3].SetActive(false);
                 }
                 if (PlayerPrefs.GetInt("Unlocked3", 0) < 2)
                 {

@@ -53,6 +53,21 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void SwipingBackToABoughtVehicleHidesTheOtherVehiclesLock()
+    {
+        PlayerPrefs.SetInt("GameScore", 10000);
+        Open();
+        Do("Buttons Play", "Vehicleselection SwipeRight", "UnlockBtn vehcile2", "Vehicleselection SwipeRight", "Vehicleselection SwipeLeft");
+        Assert.Equal(new[] { "VehicleSlectBtn[1]" }, Shown("VehicleSlectBtn"));
+
+        PlayerPrefs.DeleteAll();
+        PlayerPrefs.SetInt("GameScore", 20000);
+        Open();
+        Do("Buttons Play", "Vehicleselection SwipeRight", "Vehicleselection SwipeRight", "UnlockBtn vehcile3", "Vehicleselection SwipeLeft", "Vehicleselection SwipeRight");
+        Assert.Equal(new[] { "VehicleSlectBtn[2]" }, Shown("VehicleSlectBtn"));
+    }
+
+    [Fact]
     public void BuyingWithTooLittleScoreShowsTheMessageAndSpendsNothing()
     {
         PlayerPrefs.SetInt("GameScore", 9999);
