@@ -176,8 +176,8 @@ public class GUIManager : MonoBehaviour
                 // 3, the fourth button.
                 if (PlayerPrefs.GetInt("Unlock", 0) < levelnum)
                 {
-                    GameObject.FindGameObjectWithTag("Levels").transform.GetChild(levelnum - 1 + 1).GetComponent<Button>().interactable = true;
-                    PlayerPrefs.SetInt("Unlock", levelnum - 1 + 1);
+                    GameObject.FindGameObjectWithTag("Levels").transform.GetChild(levelnum).GetComponent<Button>().interactable = true;
+                    PlayerPrefs.SetInt("Unlock", levelnum);
                 }
             }
             // Home from a level sets menu, so the main panel opens instead of level select, yet
@@ -189,7 +189,7 @@ public class GUIManager : MonoBehaviour
                 Gamemanager.menu = false;
                 if (PlayerPrefs.GetInt("Unlock", 0) < levelnum)
                 {
-                    PlayerPrefs.SetInt("Unlock", levelnum - 1 + 1);
+                    PlayerPrefs.SetInt("Unlock", levelnum);
                 }
             }
         }
@@ -201,7 +201,7 @@ public class GUIManager : MonoBehaviour
             // if Unlock reaches the child count.
             for (int i = 0; i <= PlayerPrefs.GetInt("Unlock", 0); i++)
             {
-                GameObject.FindGameObjectWithTag("Levels").transform.GetChild(i - 1 + 1).GetComponent<Button>().interactable = true;
+                GameObject.FindGameObjectWithTag("Levels").transform.GetChild(i).GetComponent<Button>().interactable = true;
             }
         }
     }
