@@ -19,7 +19,7 @@ public class GUIManager : MonoBehaviour
     /// Last vehicle index drawn; Update only redraws the vehicle panel when VN differs from it, so
     /// it must be reset to force a redraw.
     /// </summary>
-    private int VN2 = -1;
+    private int drawnVN = -1;
     public Text GameScoreText;
     /// <summary>
     /// 1, 2 or 3; Gamemanager.Start activates only the Prado entry that matches, so any other value
@@ -100,7 +100,7 @@ public class GUIManager : MonoBehaviour
         {
             // VN is changed by the swipe buttons with no bounds check; values outside 1..3 match
             // no branch and the previous vehicle stays shown.
-            if (VN == 1 && VN != VN2)
+            if (VN == 1 && VN != drawnVN)
             {
                 vehicles[0].SetActive(true);
                 vehicles[1].SetActive(false);
@@ -112,10 +112,10 @@ public class GUIManager : MonoBehaviour
                 vehiclesnNavBtn[0].SetActive(false);
                 VehicleSlectBtn[3].SetActive(false);
                 VehicleSlectBtn[4].SetActive(false);
-                VN2 = VN;
+                drawnVN = VN;
 
             }
-            else if (VN == 2 && VN != VN2)
+            else if (VN == 2 && VN != drawnVN)
             {
                 vehicles[0].SetActive(false);
                 vehicles[1].SetActive(true);
@@ -135,11 +135,11 @@ public class GUIManager : MonoBehaviour
                     VehicleSlectBtn[3].SetActive(true);
                     VehicleSlectBtn[4].SetActive(false);
                 }
-                VN2 = VN;
+                drawnVN = VN;
                 vehiclesnNavBtn[1].SetActive(true);
                 vehiclesnNavBtn[0].SetActive(true);
             }
-            else if (VN == 3 && VN != VN2)
+            else if (VN == 3 && VN != drawnVN)
             {
                 vehicles[0].SetActive(false);
                 vehicles[1].SetActive(false);
@@ -157,7 +157,7 @@ public class GUIManager : MonoBehaviour
                     VehicleSlectBtn[3].SetActive(false);
                     VehicleSlectBtn[4].SetActive(true);
                 }
-                VN2 = VN;
+                drawnVN = VN;
                 vehiclesnNavBtn[1].SetActive(false);
                 vehiclesnNavBtn[0].SetActive(true);
             }
@@ -211,8 +211,8 @@ public class GUIManager : MonoBehaviour
         if (btn == "Play")
         {
             VN = 1;
-            // VN2 is set to a value different from VN so the next Update redraws vehicle 1.
-            VN2 = 2;
+            // drawnVN is set to a value different from VN so the next Update redraws vehicle 1.
+            drawnVN = 2;
             Debug.Log(VN);
             Panels[0].SetActive(false);
             Panels[4].SetActive(true);

@@ -18,7 +18,7 @@ public class Gamemanager : MonoBehaviour
 
 
     public int GameScore;
-    private int i ;
+    private int level;
     public static AdsManager Instance
     {
         get
@@ -33,10 +33,10 @@ public class Gamemanager : MonoBehaviour
         GameScore = PlayerPrefs.GetInt("GameScore", 0);
         Debug.Log(GameScore);
         AdsManager.Instance.HideBanner();
-        i = GUIManager.levelnum;
+        level = GUIManager.levelnum;
         // levelnum is 1-based, so level 1 is levels[0]. It stays 0 if the menu never set it, and
         // levels[-1] then throws.
-        levels[i-1].SetActive(true);
+        levels[level-1].SetActive(true);
         if (GUIManager.PradoSelected == 1)
         {
             GameObject.FindGameObjectWithTag("target").GetComponent<RCC_Camera>().playerCar = Prado[0].transform;
@@ -45,8 +45,8 @@ public class Gamemanager : MonoBehaviour
             Prado[2].SetActive(false);
             // A level's first child marks the spawn point; the car takes its position and
             // rotation.
-            Prado[0].transform.position = levels[i - 1].transform.GetChild(0).transform.position;
-            Prado[0].transform.rotation = levels[i - 1].transform.GetChild(0).transform.rotation;
+            Prado[0].transform.position = levels[level - 1].transform.GetChild(0).transform.position;
+            Prado[0].transform.rotation = levels[level - 1].transform.GetChild(0).transform.rotation;
         }
         if (GUIManager.PradoSelected == 2)
         {
@@ -54,8 +54,8 @@ public class Gamemanager : MonoBehaviour
             Prado[1].SetActive(true);
             Prado[0].SetActive(false);
             Prado[2].SetActive(false);
-            Prado[1].transform.position = levels[i - 1].transform.GetChild(0).transform.position;
-            Prado[1].transform.rotation = levels[i - 1].transform.GetChild(0).transform.rotation;
+            Prado[1].transform.position = levels[level - 1].transform.GetChild(0).transform.position;
+            Prado[1].transform.rotation = levels[level - 1].transform.GetChild(0).transform.rotation;
 
 
         }
@@ -65,8 +65,8 @@ public class Gamemanager : MonoBehaviour
             Prado[2].SetActive(true);
             Prado[0].SetActive(false);
             Prado[1].SetActive(false);
-            Prado[2].transform.position = levels[i - 1].transform.GetChild(0).transform.position;
-            Prado[2].transform.rotation = levels[i - 1].transform.GetChild(0).transform.rotation;
+            Prado[2].transform.position = levels[level - 1].transform.GetChild(0).transform.position;
+            Prado[2].transform.rotation = levels[level - 1].transform.GetChild(0).transform.rotation;
 
         }
         if (PlayerPrefs.GetInt("sound", 0) == 0)
